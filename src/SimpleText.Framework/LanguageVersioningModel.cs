@@ -115,9 +115,7 @@ namespace SimpleText.Framework
             XmlNodeList languageNodes = xmlDoc.SelectNodes("//language");
             foreach(XmlNode languageNode in languageNodes) {
                 Language language = new Language();
-                language.Name            = languageNode.Attributes["name"].Value;
-                language.ShortName    = languageNode.Attributes["shortName"].Value;
-                language.CultureName    = languageNode.Attributes["cultureName"].Value;
+                language.InitWithXml(languageNode);
 
                 this.Languages.Add(language);
             }
