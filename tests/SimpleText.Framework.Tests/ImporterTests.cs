@@ -1,0 +1,82 @@
+using System.Data;
+using System.IO;
+using Xunit;
+
+namespace SimpleText.Framework.Tests
+{
+    public class ImporterTests
+    {
+        private static DataTable NewTable(params string[][] rows)
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("name");
+            table.Columns.Add("en");
+            table.Columns.Add("da");
+            table.Columns.Add("note");
+            foreach( string[] row in rows ) {
+                table.Rows.Add(row);
+            }
+            return table;
+        }
+
+        [Fact]
+        public void DoImportAddsNewDefinitionsAndMergesTranslations()
+        {
+            LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
+            Importer importer = new Importer();
+            importer.DebugWriter = new StringWriter();
+
+            importer.DoImport(model, NewTable(
+                new string[] { "basket", "Basket", "Kurv", "" },
+                new string[] { "greeting", "Hi", "", "" },
+                new string[] { "onlyEnglish", "", "Kun engelsk", "" }));
+
+            Assert.Equal("Kurv", model.TextDefinitions["basket"]["da"].Content);
+            Assert.Equal("Hi", model.TextDefinitions["greeting"]["en"].Content);
+            Assert.Equal("Kun engelsk", model.TextDefinitions["onlyEnglish"]["da"].Content);
+            string debug = importer.DebugWriter.ToString();
+            Assert.Contains("Adding: basket", debug);
+            Assert.Contains("Updating: greeting", debug);
+            Assert.Contains("+ da: Kun engelsk", debug);
+        }
+
+        [Fact]
+        public void DoImportSkipsDummyRowEmptyCellsAndOtherColumns()
+        {
+            LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
+            Importer importer = new Importer();
+            importer.DebugWriter = new StringWriter();
+
+            importer.DoImport(model, NewTable(
+                new string[] { "dummy_do_not_translate_edit_or_delete", "x", "x", "" },
+                new string[] { "greeting", "", "", "a note" }));
+
+            Assert.False(model.TextDefinitions.ContainsKey("dummy_do_not_translate_edit_or_delete"));
+            Assert.Equal("Hello", model.TextDefinitions["greeting"]["en"].Content);
+            Assert.Equal("Hej", model.TextDefinitions["greeting"]["da"].Content);
+            Assert.Equal(2, model.TextDefinitions["greeting"].Texts.Count);
+            Assert.Equal("", importer.DebugWriter.ToString());
+        }
+
+        [Fact]
+        public void DoImportInTestModeReportsAndLeavesTheModelUnchanged()
+        {
+            LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
+            string before = model.GetAsXml();
+            Importer importer = new Importer();
+            importer.DebugWriter = new StringWriter();
+            importer.RunInTestMode = true;
+
+            importer.DoImport(model, NewTable(
+                new string[] { "basket", "Basket", "Kurv", "" },
+                new string[] { "greeting", "Hi", "", "" },
+                new string[] { "onlyEnglish", "", "Kun engelsk", "" }));
+
+            Assert.Equal(before, model.GetAsXml());
+            string debug = importer.DebugWriter.ToString();
+            Assert.Contains("Adding: basket", debug);
+            Assert.Contains("- en: Hi", debug);
+            Assert.Contains("+ da: Kun engelsk", debug);
+        }
+    }
+}
