@@ -6,7 +6,16 @@ namespace SimpleText.Framework.Tests
 {
     public class ImporterTests
     {
-        private static DataTable NewTable(params string[][] rows)
+        private static readonly string[][] Translations = new string[][] {
+            new string[] { "basket", "Basket", "Kurv", "" },
+            new string[] { "greeting", "Hi", "", "" },
+            new string[] { "onlyEnglish", "", "Kun engelsk", "" }
+        };
+
+        /// <summary>
+        /// Imports the rows (columns name, en, da and note) into the model and returns what the importer reported.
+        /// </summary>
+        private static string Import(LanguageVersioningModel model, bool runInTestMode, string[][] rows)
         {
             DataTable table = new DataTable();
             table.Columns.Add("name");
@@ -16,25 +25,24 @@ namespace SimpleText.Framework.Tests
             foreach( string[] row in rows ) {
                 table.Rows.Add(row);
             }
-            return table;
+
+            Importer importer = new Importer();
+            importer.DebugWriter = new StringWriter();
+            importer.RunInTestMode = runInTestMode;
+            importer.DoImport(model, table);
+            return importer.DebugWriter.ToString();
         }
 
         [Fact]
         public void DoImportAddsNewDefinitionsAndMergesTranslations()
         {
             LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
-            Importer importer = new Importer();
-            importer.DebugWriter = new StringWriter();
 
-            importer.DoImport(model, NewTable(
-                new string[] { "basket", "Basket", "Kurv", "" },
-                new string[] { "greeting", "Hi", "", "" },
-                new string[] { "onlyEnglish", "", "Kun engelsk", "" }));
+            string debug = Import(model, false, Translations);
 
             Assert.Equal("Kurv", model.TextDefinitions["basket"]["da"].Content);
             Assert.Equal("Hi", model.TextDefinitions["greeting"]["en"].Content);
             Assert.Equal("Kun engelsk", model.TextDefinitions["onlyEnglish"]["da"].Content);
-            string debug = importer.DebugWriter.ToString();
             Assert.Contains("Adding: basket", debug);
             Assert.Contains("Updating: greeting", debug);
             Assert.Contains("+ da: Kun engelsk", debug);
@@ -44,18 +52,17 @@ namespace SimpleText.Framework.Tests
         public void DoImportSkipsDummyRowEmptyCellsAndOtherColumns()
         {
             LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
-            Importer importer = new Importer();
-            importer.DebugWriter = new StringWriter();
 
-            importer.DoImport(model, NewTable(
+            string debug = Import(model, false, new string[][] {
                 new string[] { "dummy_do_not_translate_edit_or_delete", "x", "x", "" },
-                new string[] { "greeting", "", "", "a note" }));
+                new string[] { "greeting", "", "", "a note" }
+            });
 
             Assert.False(model.TextDefinitions.ContainsKey("dummy_do_not_translate_edit_or_delete"));
             Assert.Equal("Hello", model.TextDefinitions["greeting"]["en"].Content);
             Assert.Equal("Hej", model.TextDefinitions["greeting"]["da"].Content);
             Assert.Equal(2, model.TextDefinitions["greeting"].Texts.Count);
-            Assert.Equal("", importer.DebugWriter.ToString());
+            Assert.Equal("", debug);
         }
 
         [Fact]
@@ -63,17 +70,10 @@ namespace SimpleText.Framework.Tests
         {
             LanguageVersioningModel model = new LanguageVersioningModel(TestXml.Model);
             string before = model.GetAsXml();
-            Importer importer = new Importer();
-            importer.DebugWriter = new StringWriter();
-            importer.RunInTestMode = true;
 
-            importer.DoImport(model, NewTable(
-                new string[] { "basket", "Basket", "Kurv", "" },
-                new string[] { "greeting", "Hi", "", "" },
-                new string[] { "onlyEnglish", "", "Kun engelsk", "" }));
+            string debug = Import(model, true, Translations);
 
             Assert.Equal(before, model.GetAsXml());
-            string debug = importer.DebugWriter.ToString();
             Assert.Contains("Adding: basket", debug);
             Assert.Contains("- en: Hi", debug);
             Assert.Contains("+ da: Kun engelsk", debug);
