@@ -137,7 +137,7 @@ namespace SimpleText.Framework
             string xml = "";
             string baseIndent = "\t";
 
-            xml += "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<languageversioning\r\n\tprojectName=\""+this.ProjectName+"\"\r\n\tmasterLanguageShortName=\""+this.MasterLanguageShortName+"\"\r\n>\r\n";
+            xml += "<?xml version=\"1.0\" encoding=\"utf-8\" ?>\r\n<languageversioning\r\n\tprojectName=\""+System.Security.SecurityElement.Escape(this.ProjectName)+"\"\r\n\tmasterLanguageShortName=\""+this.MasterLanguageShortName+"\"\r\n>\r\n";
 
             if( !(String.IsNullOrEmpty(this.Description )) ) {
                 xml += baseIndent+"<description><![CDATA["+this.Description +"]]></description>\r\n";

@@ -91,7 +91,7 @@ namespace SimpleText.Framework
             string tabIndent = "\t";
             string xml = "";
 
-            xml += baseIndent+"<textDefinition name=\""+this.Name+"\">\r\n";
+            xml += baseIndent+"<textDefinition name=\""+System.Security.SecurityElement.Escape(this.Name)+"\">\r\n";
       
             if( !(String.IsNullOrEmpty(this.Comment)) ) {
                 xml += baseIndent+tabIndent+"<comment><![CDATA["+this.Comment+"]]></comment>\r\n";

@@ -88,7 +88,7 @@ namespace SimpleText.Framework
 
         public string GetJscript(string textDefinitionName)
         {
-            return this.Get(textDefinitionName).Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r\n", "\\r\\n").Replace("\n", "\\n");
+            return this.Get(textDefinitionName).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"").Replace("\r\n", "\\r\\n").Replace("\n", "\\n");
         }
 
         /// <summary>

@@ -75,7 +75,7 @@ namespace SimpleText.Framework {
         public string GetAsXml(string baseIndent) {
             string indentBlock = "\t";
             string xml = "";
-            xml += baseIndent + "<textDefinitionGroup name=\"" + Name + "\">\r\n";
+            xml += baseIndent + "<textDefinitionGroup name=\"" + System.Security.SecurityElement.Escape(Name) + "\">\r\n";
             if (!String.IsNullOrEmpty(Comment)) {
                 xml += baseIndent + indentBlock + "<comment><![CDATA[" + Comment + "]]></comment>\r\n";
             }

@@ -9,7 +9,8 @@ namespace SimpleText.Framework.Tests
         private static readonly string[][] Translations = new string[][] {
             new string[] { "basket", "Basket", "Kurv", "" },
             new string[] { "greeting", "Hi", "", "" },
-            new string[] { "onlyEnglish", "", "Kun engelsk", "" }
+            new string[] { "onlyEnglish", "", "Kun engelsk", "" },
+            new string[] { "Tom's \"tip\" & <b>", "Tip", "", "" }
         };
 
         /// <summary>
@@ -43,6 +44,7 @@ namespace SimpleText.Framework.Tests
             Assert.Equal("Kurv", model.TextDefinitions["basket"]["da"].Content);
             Assert.Equal("Hi", model.TextDefinitions["greeting"]["en"].Content);
             Assert.Equal("Kun engelsk", model.TextDefinitions["onlyEnglish"]["da"].Content);
+            Assert.Equal("Tip", new LanguageVersioningModel(model.GetAsXml()).TextDefinitions["Tom's \"tip\" & <b>"]["en"].Content);
             Assert.Contains("Adding: basket", debug);
             Assert.Contains("Updating: greeting", debug);
             Assert.Contains("+ da: Kun engelsk", debug);

@@ -12,7 +12,7 @@ namespace SimpleText.Framework.Tests
             xmlDoc.LoadXml(TestXml.Model);
             LanguageVersioningModel model = new LanguageVersioningModel(xmlDoc);
 
-            Assert.Equal("Shop", model.ProjectName);
+            Assert.Equal("Shop & Co", model.ProjectName);
             Assert.Equal("en", model.MasterLanguageShortName);
             Assert.Equal("Texts of the shop", model.Description);
             Assert.Equal(2, model.Languages.Count);

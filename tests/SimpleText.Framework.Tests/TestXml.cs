@@ -6,7 +6,7 @@ namespace SimpleText.Framework.Tests
     internal static class TestXml
     {
         public const string Model = @"<?xml version=""1.0"" encoding=""utf-8"" ?>
-<languageversioning projectName=""Shop"" masterLanguageShortName=""en"">
+<languageversioning projectName=""Shop &amp; Co"" masterLanguageShortName=""en"">
     <description>Texts of the shop</description>
     <languages>
         <language name=""English"" shortName=""en"" cultureName=""en-GB""><comment><![CDATA[master]]></comment></language>
@@ -26,6 +26,9 @@ It's short]]></text>
         </textDefinition>
         <textDefinition name=""onlyEnglish"">
             <text language=""en"">Only English</text>
+        </textDefinition>
+        <textDefinition name=""path"">
+            <text language=""en"">C:\new\</text>
         </textDefinition>
         <textDefinition name=""empty"">
             <text language=""da""></text>

@@ -17,7 +17,7 @@ namespace SimpleText.Framework.Tests
         [Fact]
         public void ReadsLooksUpAndWritesBackAGroup()
         {
-            TextDefinitionGroup group = Read(@"<textDefinitionGroup name=""checkout"">
+            TextDefinitionGroup group = Read(@"<textDefinitionGroup name=""check &amp; pay"">
                 <comment>Checkout pages</comment>
                 <translatorComment>Formal</translatorComment>
                 <source>Checkout.aspx</source>
@@ -27,7 +27,7 @@ namespace SimpleText.Framework.Tests
                 </textDefinitions>
             </textDefinitionGroup>");
 
-            Assert.Equal("checkout", group.Name);
+            Assert.Equal("check & pay", group.Name);
             Assert.Equal("Formal", group.TranslatorComment);
             Assert.Equal("Betal", group["pay"]["da"].Content);
             Assert.Null(group["absent"]);

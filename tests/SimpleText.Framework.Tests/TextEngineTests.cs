@@ -26,9 +26,10 @@ namespace SimpleText.Framework.Tests
         }
 
         [Fact]
-        public void GetJscriptEscapesQuotesApostrophesAndNewlines()
+        public void GetJscriptEscapesBackslashesQuotesApostrophesAndNewlines()
         {
             Assert.Equal("Read the \\\"terms\\\" & <rules>\\nIt\\'s short", NewEngine("en").GetJscript("terms"));
+            Assert.Equal("C:\\\\new\\\\", NewEngine("en").GetJscript("path"));
         }
 
         [Fact]
