@@ -122,9 +122,9 @@ namespace SimpleText.Framework
 
             // Distribute text definitions into their dictionary.
             XmlNodeList textDefinitionNodes = xmlDoc.SelectNodes("//textDefinitions/textDefinition");
-            foreach(XmlNode textNode in textDefinitionNodes) {
+            foreach(XmlNode textDefinitionNode in textDefinitionNodes) {
                 TextDefinition textDefinition = new TextDefinition();
-                textDefinition.InitWithXml(textNode);
+                textDefinition.InitWithXml(textDefinitionNode);
 
                 this.TextDefinitions.Add(textDefinition.Name, textDefinition);
             }
