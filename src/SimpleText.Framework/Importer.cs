@@ -82,17 +82,17 @@ namespace SimpleText.Framework
                         newContent = Convert.ToString( row[language.ShortName] );
                         if( existingTextDefinition.Texts.ContainsKey(language.ShortName) ) {
                             if( !(String.IsNullOrEmpty( newContent ) ) ) {
-                                outputDebug += "- "+language.ShortName+": "+GetSubstring(Convert.ToString( row[language.ShortName] ), 30)+"\r\n";
+                                outputDebug += "- "+language.ShortName+": "+GetSubstring(newContent, 30)+"\r\n";
 
                                 // Override existing with the new ones.
                                 if( RunInTestMode == false ) {
-                                    existingTextDefinition[language.ShortName].Content = Convert.ToString( row[language.ShortName] );
+                                    existingTextDefinition[language.ShortName].Content = newContent;
                                 }
                             }
                             continue;
                         } else {
                             if( !(String.IsNullOrEmpty( newContent ) ) ) {
-                                outputDebug += "+ "+language.ShortName+": "+GetSubstring(Convert.ToString( row[language.ShortName] ), 30)+"\r\n";
+                                outputDebug += "+ "+language.ShortName+": "+GetSubstring(newContent, 30)+"\r\n";
 
                                 Text text = new Text();
                                 text.LanguageShortName = language.ShortName;
